@@ -129,10 +129,10 @@ public void StartPortal (Transform player)
 
 void SpawnEnemy ()
 {
-	// The integer Range excludes the maximum (2 to 5), and the <= loop then spawns 3 to 6 NPCs.
-	// EnemySpawnPos and waypointGroup1 therefore need at least 6 entries.
+	// The integer Range excludes the maximum, so 2 to 5 NPCs spawn.
+	// EnemySpawnPos and waypointGroup1 therefore need at least 5 entries.
 	NpcsToSpawn = UnityEngine.Random.Range (2, 6);
-		for (int i = 0; i <= NpcsToSpawn ; i++) 
+		for (int i = 0; i < NpcsToSpawn ; i++) 
 		{
 			if(Is2nsEnemy)
 			{

@@ -27,13 +27,6 @@ public class ScoreManager : MonoBehaviour
 	{
 		SumScore.Reset();
 
-		if(initialScore!=0){
-			SumScore.Add(initialScore);
-		}
-		if(initialKill!=0){
-			// initialKill goes through the same SumScore.Add call as initialScore.
-			SumScore.Add(initialKill);
-		}
 		if(storeHighScore){
 			//Load  
 			if(PlayerPrefs.HasKey("sumHS")){
@@ -43,6 +36,13 @@ public class ScoreManager : MonoBehaviour
 			}else{
 				SumScore.HighScore=0;
 			}
+		}
+		// Added once the best is loaded, so the initial score can't overwrite it.
+		if(initialScore!=0){
+			SumScore.Add(initialScore);
+		}
+		if(initialKill!=0){
+			SumScore.totalKill += initialKill;
 		}
 
 		Updated();

@@ -33,7 +33,10 @@ public class TextFlicker : MonoBehaviour {
 				if (blinking >= numberOfBlink) 
 				{
 					isBlink =false;
+					// Steps back inside 0..1 for the next blink, and leaves the text hidden.
+					blinkProgress += blinkStep;
 					StopBlinking();
+					return;
 				}
 			}
 		
