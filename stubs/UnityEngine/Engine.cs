@@ -63,7 +63,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		P = 112,
 	}
 

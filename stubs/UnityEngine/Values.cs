@@ -117,6 +117,5 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
 	}
 }
