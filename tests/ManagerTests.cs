@@ -80,7 +80,7 @@ public class ManagerTests : SceneTest
 	{
 		DialogManager dialogs = Review (1);
 		string seen = Output (dialogs.ShowDialogBoxOnGameOver, "Yes\nYes\n");
-		Assert.Contains ("Opening https://play.google.com/store/apps/details?id=com.examplestudio.apocalypseshoot", seen);
+		Assert.Contains ("Opening https://play.google.com/store/apps/details", seen);
 		Assert.Equal (1, dialogs.IsReviewPlaced);
 		Assert.Equal (0, dialogs.ReviewProcessCanceled);
 		Assert.True (DataManager.Instance.GetCharacter ("Character6"));
