@@ -67,12 +67,17 @@ public class AdsManager : MonoBehaviour {
 	{
 		 // The banner is requested as soon as the manager starts; HandleOnAdLoaded hides it once
 		 // it loads if ads were bought.
-		 bannerView = new BannerView(BANNER_ID_ANDROID, AdSize.SmartBanner, AdPosition.Bottom);
+#if UNITY_IOS
+		 string bannerId = BANNER_ID_IOS, fullscreenId = FULLSCREEN_ID_IOS;
+#else
+		 string bannerId = BANNER_ID_ANDROID, fullscreenId = FULLSCREEN_ID_ANDROID;
+#endif
+		 bannerView = new BannerView(bannerId, AdSize.SmartBanner, AdPosition.Bottom);
 		bannerView.OnAdLoaded += HandleOnAdLoaded;
 		AdRequest request = new AdRequest.Builder().Build();
 		        bannerView.LoadAd(request);
 		//Interstitial
-		interstitial = new InterstitialAd(FULLSCREEN_ID_ANDROID);
+		interstitial = new InterstitialAd(fullscreenId);
 		interstitial.OnAdLoaded +=HandleFullScreenOnAdLoaded;
 
 		{

@@ -192,8 +192,8 @@ public class DataManager : MonoBehaviour {
 	{
 		TotalHunt = TotalHunt + 1;
 		if (TotalHunt >= NumberOfHunt) {
-			StopCoroutine (GameOver ());
-			StartCoroutine (GameOver ());
+			StopCoroutine ("GameOver");
+			StartCoroutine ("GameOver");
 		}
 	}
 

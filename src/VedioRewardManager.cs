@@ -6,6 +6,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class VedioRewardManager : MonoBehaviour
 {
+	string VIDEO_ID_IOS = "YOUR_ADMOB_VIDEO_ID_IOS";
 	string VIDEO_ID_ANDROID = "YOUR_ADMOB_VIDEO_ID_ANDROID";
 	private static VedioRewardManager _instance;
 	public static VedioRewardManager Instance
@@ -23,7 +24,11 @@ public class VedioRewardManager : MonoBehaviour
 		}
 		_instance = this;
 		DontDestroyOnLoad (this.gameObject);
+#if UNITY_IOS
+		videoAd = new InterstitialAd (VIDEO_ID_IOS);
+#else
 		videoAd = new InterstitialAd (VIDEO_ID_ANDROID);
+#endif
 		videoAd.LoadAd (new AdRequest.Builder ().Build ());
 	}
 

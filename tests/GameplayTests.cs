@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -34,9 +35,10 @@ public class GameplayTests : SceneTest
 
 		data.CheckForGameOver ();
 		Assert.Equal ("Objective Complete", controller.objectiveText.GetComponent<Text> ().text);
+		data.CheckForGameOver ();
 		Frames (175);
 		Assert.NotEqual ("GameOver", Application.loadedLevelName);
-		Frames (10);
+		Assert.Single (Regex.Matches (Output (() => Frames (10)), "Level loaded: GameOver"));
 		Assert.Equal ("GameOver", Application.loadedLevelName);
 		Assert.False (controller);
 		Assert.True (data);

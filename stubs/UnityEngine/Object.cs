@@ -218,6 +218,7 @@ namespace UnityEngine
 			public float due;
 			public string method;
 			public IEnumerator routine;
+			public string routineName;
 		}
 
 		static List<Pending> pending = new List<Pending> ();
@@ -240,6 +241,17 @@ namespace UnityEngine
 		public void StopCoroutine (IEnumerator routine)
 		{
 			pending.RemoveAll (p => p.routine == routine);
+		}
+
+		public void StartCoroutine (string methodName)
+		{
+			MethodInfo method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Resume (new Pending { owner = this, routine = (IEnumerator)method.Invoke (this, null), routineName = methodName });
+		}
+
+		public void StopCoroutine (string methodName)
+		{
+			pending.RemoveAll (p => p.owner == this && p.routineName == methodName);
 		}
 
 		public static void print (object message)
