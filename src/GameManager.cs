@@ -141,18 +141,18 @@ public class GameManager : MonoBehaviour
     void MakeGameStates()
     {
         // Slot 0 (INITIAL) is left null on purpose; ChangeState never calls Exit on it.
-        gameState[1] = new MainMenu();
-        gameState[2] = new GamePlay();
-        gameState[3] = new GameOver();
-        gameState[4] = new CharacterSelection();
-        gameState[5] = new Help();
-        gameState[6] = new Setting();
-        gameState[8] = new CoinStore();
-        gameState[7] = new Store();
-        gameState[9] = new Loading();
-        gameState[10] = new Bonus();
-        gameState[11] = new GameObjective();
-        gameState[12] = new LevelSelection();
+        gameState[(int)State.MAIN_MENU] = new MainMenu();
+        gameState[(int)State.GAME_PLAY] = new GamePlay();
+        gameState[(int)State.GAME_OVER] = new GameOver();
+        gameState[(int)State.CHARACTER_SELECTION] = new CharacterSelection();
+        gameState[(int)State.HELP] = new Help();
+        gameState[(int)State.SETTING] = new Setting();
+        gameState[(int)State.COIN_STORE] = new CoinStore();
+        gameState[(int)State.STORE] = new Store();
+        gameState[(int)State.LOADING] = new Loading();
+        gameState[(int)State.BONUS] = new Bonus();
+        gameState[(int)State.GAME_OBJECTIVE] = new GameObjective();
+        gameState[(int)State.LEVEL_SELECTION] = new LevelSelection();
     }
 
     public void ChangeState(State nextState)
