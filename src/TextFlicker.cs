@@ -52,7 +52,7 @@ public class TextFlicker : MonoBehaviour {
 		// Ignored while blinking, so the text cannot change mid-blink.
 		if(!isBlink)
 		{
-			blinkingText.text=infoText.ToString();
+			blinkingText.text=infoText;
 			blinking =0;
 			isBlink=true;
 		}		
